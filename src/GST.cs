@@ -18,7 +18,7 @@ using System.Threading.Tasks;
 
 using Microsoft.Win32;          // für die Registry
 
-public class GST
+public static class GST
 {
     // DateTime formats
     public const string myDTformat = "dd.MM.yyyy HH:mm:ss";         // for Excel: "dd.MM.yy HH:mm:ss";
@@ -125,7 +125,7 @@ public class GST
     //
     // String handling statics
     /// <summary>Enquote</summary>
-    public static string quot(string s) => "\"" + s + "\"";
+    public static string quot(this string s) => "\"" + s + "\"";
     /// <summary>Enbracket</summary>
     public static string br(string s) => "[" + s + "]";
     /// <summary>Enparenthesize</summary>

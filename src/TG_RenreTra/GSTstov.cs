@@ -322,14 +322,15 @@ namespace TG_RenreTra
                 Source = scx.scxPort2Str(sens.SCPort),
                 IPAddress = sens.IPAddr
             };
-            // When the filter contains '·', spaces in label, location and description are swapped
-            // for '·'. This lets a query match values containing spaces. Source and IP address are
+            // When the filter contains '·', spaces in label, location, description and source are
+            // swapped for '·'. This lets a query match values containing spaces. The IP address is
             // never swapped.
             if (fltExpression.ToString().Contains(cReplSpcInQuery.ToString()))
             {   // then replace the spaces in the Values for query with cReplSpcInQuery
                 element.Label = sens.Label.Replace(' ', cReplSpcInQuery);
                 element.Location = sens.Location.Replace(' ', cReplSpcInQuery);
                 element.Description = sens.Description.Replace(' ', cReplSpcInQuery);
+                element.Source = element.Source.Replace(' ', cReplSpcInQuery);
             }
             else
             {
@@ -575,7 +576,7 @@ namespace TG_RenreTra
                     }
                     else
                     {
-                        var tgcLine = TG_RenreTra.GST.FileToStr(tgcFn, Encoding.Default).Trim();
+                        var tgcLine = GST.FileToStr(tgcFn, Encoding.Default).Trim();
                         // FileToStr signals a failed read through its return text rather than an
                         // exception, so that prefix is checked here.
                         if (tgcLine.StartsWith("!ERROR in FileToStr"))

@@ -72,9 +72,9 @@ namespace TG_RenreTra
 				fVal	= Convert.ToSingle(num);
 			} catch(Exception)
 			{
-				// An unparsable number is returned unchanged and without a prefix, so the revert
-				// step will strip its first character.
-				return sVal;
+				// An unparsable value ("Sensor FAIL") is placed like the other non-limit values;
+				// the revert step strips the prefix again.
+				return (lvCS.SortOrder == SortOrder.Ascending ? "§" : "!") + sVal;
 			}
 
 			string	ret;
