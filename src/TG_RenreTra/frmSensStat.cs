@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -22,8 +21,6 @@ namespace TG_RenreTra
         private clsLstVwRenreTra lvR;
         private clsTGRsupport tgr;
         private frmSummary frmSumm;
-
-        [Conditional("DEBUG")] void dbg(string s) { }
 
         public frmSensStat()
         {
