@@ -19,6 +19,12 @@ namespace TG_RenreTra
 		/// ties.
 		/// </summary>
 		const char cSep2nd	= '\x001';				// unit separator ASCII
+		/// <summary>
+		/// Stands for an original '*' of a label or location while its '-' are shown as '*' for
+		/// sorting, so that the revert gives both back. The full-width asterisk compares like '*',
+		/// and no label read from the scx file (one byte a character) holds it.
+		/// </summary>
+		const char cAsterisk	= '\uFF0A';
 
 
 		[Conditional("DEBUG")] private void dbg(string s)
@@ -82,7 +88,7 @@ namespace TG_RenreTra
 			// becomes "<JJIH.J C" for unit C, which sorts before -3.0 as "<JJJG.J C".
 			if(fVal < 0d)
 			{
-				ret		= '<' + fVal.ToString("0000.0").Replace("-", String.Empty) + " " + parts[1];
+				ret		= '<' + fVal.ToString("0000.0").Replace("-", String.Empty);
 				ret		= ret.Replace("0", "J");
 				ret		= ret.Replace("1", "I");
 				ret		= ret.Replace("2", "H");
@@ -93,6 +99,7 @@ namespace TG_RenreTra
 				ret		= ret.Replace("7", "C");
 				ret		= ret.Replace("8", "B");
 				ret		= ret.Replace("9", "A");
+				ret		+= " " + parts[1];									// the unit keeps its digits
 			}
 			else if(fVal == 0d)
 				ret		= '=' + fVal.ToString("0000.0") + " " + parts[1];
@@ -232,10 +239,10 @@ namespace TG_RenreTra
 
 					case 1:																// Label column,
 						// '-' becomes '*' so hyphenated labels compare in a different position;
-						// mode 0 swaps back, so an original '*' in a label would come back as '-'.
+						// an original '*' is kept as cAsterisk, and mode 0 swaps both back.
 						foreach(object o in lv.Items)
 						{
-							(o as ListViewItem).SubItems[col].Text = (o as ListViewItem).SubItems[col].Text.Replace('-', '*');
+							(o as ListViewItem).SubItems[col].Text = (o as ListViewItem).SubItems[col].Text.Replace('*', cAsterisk).Replace('-', '*');
 						}
 						break;
 
@@ -243,7 +250,7 @@ namespace TG_RenreTra
 						foreach(ListViewItem i in lv.Items)
 						{
 							string s					= i.SubItems[col].Text;
-							s									= s.Replace('-', '*');
+							s									= s.Replace('*', cAsterisk).Replace('-', '*');
 							i.SubItems[col].Text = s + get2ndSortPrefix(i.SubItems[1].Text, i.SubItems[2].Text);
 						}
 						break;
@@ -318,7 +325,7 @@ namespace TG_RenreTra
 					case 1:																// Label column.
 						foreach(object o in lv.Items)
 						{
-							(o as ListViewItem).SubItems[col].Text = (o as ListViewItem).SubItems[col].Text.Replace('*', '-');
+							(o as ListViewItem).SubItems[col].Text = (o as ListViewItem).SubItems[col].Text.Replace('*', '-').Replace(cAsterisk, '*');
 						}
 						break;
 
@@ -326,7 +333,7 @@ namespace TG_RenreTra
 						foreach(object o in lv.Items)
 						{
 							string s				= (o as ListViewItem).SubItems[col].Text;
-							s						= s.Replace('*', '-');
+							s						= s.Replace('*', '-').Replace(cAsterisk, '*');
 							(o as ListViewItem).SubItems[col].Text = s.Substring(0, s.IndexOf(cSep2nd));
 						}
 						break;

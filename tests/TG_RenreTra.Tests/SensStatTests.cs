@@ -104,15 +104,20 @@ namespace TG_RenreTra.Tests
         {
             using (var tg = Sample())
             {
+                // A '*' in label and location, and a negative value whose unit holds a digit.
+                tg.Add("T*06", "Yard*1", "Flow", 0, -5, 5, dt + "-1.5\tm3");
                 tg.Params();
                 var frm = Open();
                 ClickColumn(frm, 2);
                 Assert.Equal("Location / Ascending", Ctl<Label>(frm, "lblSort").Text);
-                Assert.Equal(new[] { "T-01", "T-02", "H-01", "T-03", "T-04", "T-05" }, Column(frm, 1));
+                Assert.Equal(new[] { "T-01", "T-02", "H-01", "T-03", "T-04", "T-05", "T*06" }, Column(frm, 1));
+                Assert.Equal("Yard*1", Column(frm, 2)[6]);
                 ClickColumn(frm, 2);
                 Assert.Equal("Location / Descending", Ctl<Label>(frm, "lblSort").Text);
                 // Equal locations stay in label order whichever way the column sorts.
-                Assert.Equal(new[] { "T-04", "T-05", "H-01", "T-03", "T-01", "T-02" }, Column(frm, 1));
+                Assert.Equal(new[] { "T*06", "T-04", "T-05", "H-01", "T-03", "T-01", "T-02" }, Column(frm, 1));
+                ClickColumn(frm, 1);
+                Assert.Equal(new[] { "H-01", "T*06", "T-01", "T-02", "T-03", "T-04", "T-05" }, Column(frm, 1).OrderBy(v => v, StringComparer.Ordinal));
 
                 var values = Column(frm, 6).OrderBy(v => v).ToArray();
                 ClickColumn(frm, 6);
