@@ -552,9 +552,10 @@ namespace TG_RenreTra
         }
 
         /// <summary>
-        /// Every listed sensor is refreshed from &lt;tgcPath&gt;\&lt;Label&gt;.tgc. A missing file
-        /// or a failed read marks the sensor "nf" with "n/a" fields. Any exception stops the loop
-        /// quietly, so sensors later in the list keep their earlier values.
+        /// Every listed sensor is refreshed from &lt;tgcPath&gt;\&lt;Label&gt;.tgc. A missing file,
+        /// a failed read or a line that cannot be parsed marks the sensor "nf" with "n/a" fields.
+        /// Any other exception stops the loop quietly, so sensors later in the list keep their
+        /// earlier values.
         /// </summary>
         public void getTgcValues(clsIni iniTGuard)
         {   // Current values are in Tgc folder:
@@ -589,7 +590,18 @@ namespace TG_RenreTra
                         }
                         else
                         {
-                            sens.tgcInfo = setTgcInfoFromTgcLine(sens, tgcLine);
+                            try
+                            {
+                                sens.tgcInfo = setTgcInfoFromTgcLine(sens, tgcLine);
+                            }
+                            catch (Exception ex)
+                            {   // a line that cannot be parsed counts as a failed read of this sensor only
+                                tgcInfo.tgcLine = cNfnd;
+                                tgcInfo.tgcDateTime = cNA;
+                                tgcInfo.tgcCurrValue = $"!Err: Line of {System.IO.Path.GetFileName(tgcFn).quot()} not readable: {GST.msgEx(ex)}";
+                                tgcInfo.tgcStatSymbol = cNfnd;
+                                tgcInfo.tgcRetr = cNA;
+                            }
                         }
                     }
                 }

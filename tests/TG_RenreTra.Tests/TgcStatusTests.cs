@@ -37,5 +37,24 @@ namespace TG_RenreTra.Tests
                 Assert.Equal(new[] { stat, value, retr }, new[] { sens.tgcInfo.tgcStatSymbol, sens.tgcInfo.tgcCurrValue, sens.tgcInfo.tgcRetr });
             }
         }
+
+        [Fact]
+        public void UnreadableTgcLineFailsOnlyItsSensor()
+        {
+            using (var tg = new TgFolder())
+            {
+                string dt = DateTime.Now.ToString(GST.myDTformat) + "\t";
+                var bad = tg.Add("S-1", "Lab", "", 0, 0, 10, dt + "5.0\t°C\t|2/5+");
+                var next = tg.Add("S-2", "Lab", "", 0, 0, 10, dt + "5.0\t°C");
+                var lv = new ListView();
+                lv.Items.Add(new ListViewItem("S-1") { Tag = bad });
+                lv.Items.Add(new ListViewItem("S-2") { Tag = next });
+                var gS = new GSTstov(lv, new ListView(), tg.Scx) { tgcPath = tg.TgcDir, tgIntervalMin = 5 };
+
+                gS.getTgcValues(null);
+                Assert.Equal(new[] { "nf", "n/a", "G" }, new[] { bad.tgcInfo.tgcStatSymbol, bad.tgcInfo.tgcRetr, next.tgcInfo.tgcStatSymbol });
+                Assert.StartsWith("!Err: Line of \"S-1.tgc\" not readable: ", bad.tgcInfo.tgcCurrValue);
+            }
+        }
     }
 }
