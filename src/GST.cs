@@ -265,16 +265,17 @@ public static class GST
         catch (Exception ex) { return "!ERROR in FileToStr: " + msgEx(ex); }
     }
     //
-    public static void StrToFile(string s, string fn, Encoding encoding)
+    public static string StrToFile(string s, string fn, Encoding encoding)
     {
         try { 
-            // FileMode.Create overwrites an existing file. Failures are only traced, and the
-            // caller is not told.
+            // FileMode.Create overwrites an existing file. Failures are traced and their message
+            // is returned; an empty string means the text was written.
             StreamWriter sw = new StreamWriter(new FileStream(fn, FileMode.Create, FileAccess.Write), encoding);
             try { sw.Write(s); sw.Flush(); }
             finally { sw.Close();  }
         }
-        catch (Exception ex) { Trace.WriteLine(ex.Message); }
+        catch (Exception ex) { Trace.WriteLine(ex.Message); return ex.Message; }
+        return string.Empty;
     }
     //
     public static void AppendCRLFToFile(string fn) // use only if you are absolutely sure in advance that it is a text file with CRLF, otherwise it will be destroyed!
@@ -358,8 +359,9 @@ public static class GST
         return string.Empty;
     }
     //
-    public static void startNewProcess(string fn, List<string> lstArgs, string dmnName = "", string usrName = "", string password = "", bool msgboxOnExc = false, string lng = "en")
+    public static string startNewProcess(string fn, List<string> lstArgs, string dmnName = "", string usrName = "", string password = "", bool msgboxOnExc = false, string lng = "en")
     {
+        // returns an empty string on success, otherwise the error text
         // default constructor below sets: ErrorDialog = false; CreateNoWindow = false;
         string sParams = string.Empty;
         if (lstArgs != null) {
@@ -412,7 +414,9 @@ public static class GST
             }
             if (lstArgs != null)                    sFullErr +=                   "\r\n\r\nParameter:\r\n" + sParams;
             if (msgboxOnExc) MessageBox.Show(sFullErr, sErrMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return sFullErr;
         }
+        return string.Empty;
     }
 
     //

@@ -149,12 +149,18 @@ namespace TG_RenreTra
 				}
 			}
 			string fileName = Path.Combine(Path.GetDirectoryName(tgrIni), "TG-RenreTra.tgl");
-			GST.StrToFile(fileContent, fileName, Encoding.Default);
+			string err			= GST.StrToFile(fileContent, fileName, Encoding.Default);
 			// The GUID is passed to the report viewer and used in its window captions, so CloseTGR
 			// can find exactly the windows started here.
 			myGUID			= System.Guid.NewGuid().ToString("B" ).ToUpper();					// Bracket style, Uppercase
 			string args		= "/tgl:" + GST.quot(fileName) + " /GUID:" + myGUID + " /LOGFILE:nolog /hm";
-			GST.StartProgr(tgReport, args, -2);
+			if(string.IsNullOrEmpty(err))
+				err			= GST.StartProgr(tgReport, args, -2);
+			if(!string.IsNullOrEmpty(err))
+			{
+				MessageBox.Show(err, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return string.Empty;
+			}
 
 			return myGUID;
 		}

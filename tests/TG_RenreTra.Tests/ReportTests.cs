@@ -59,6 +59,17 @@ namespace TG_RenreTra.Tests
                     }
                 Assert.Equal("/tgl:" + tgl + " /GUID:" + guid + " /LOGFILE:nolog /hm", args);
                 Process.GetProcessById(pid).Kill();
+
+                // A list that cannot be written is reported, and no viewer is started on it.
+                File.Delete(tgl);
+                Directory.CreateDirectory(tgl);
+                string shown = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToList()) { shown = f.Text; f.Close(); } };
+                timer.Start();
+                Assert.Equal(string.Empty, TgFolder.Field<clsTGRsupport>(frm, "tgr").OpenTGR());
+                timer.Stop();
+                Assert.Equal("Error", shown);
                 frm.Close();
             }
         }
