@@ -978,7 +978,7 @@ public static class GST
         // These texts go into static fields shared by every grid, so a save and its restore must
         // not interleave with another grid's pair.
         txtOldTopRow = dgv.Rows[iOldTopIdx].Cells[idxCol].Value.ToString();
-        txtOldCurrentCell = dgv.CurrentCell.Value.ToString();
+        txtOldCurrentCell = dgv.CurrentRow.Cells[idxCol].Value.ToString();
         // so we are capable to get back to the current one after refreshing
 
         List<string> lst = new List<string>();
@@ -1003,14 +1003,14 @@ public static class GST
         dgv.Visible = false;           // mutes flickering while still keeping the performance  >> Does set CurrentCell to null
         dgv.ClearSelection();
         //// 1st: set old current row as the current row
-        int iCurRow = dgvGetRowIndexForTextInCol(dgv, txtOldCurrentCell, 1);
+        int iCurRow = dgvGetRowIndexForTextInCol(dgv, txtOldCurrentCell, idxCol);
         // The current cell is set before the rows are reselected, because moving the current cell
         // can change the selection.
         if (iCurRow > -1) dgv.CurrentCell = dgv.Rows[iCurRow].Cells[0];
         else {
             // otherwise use the last selected row as the current row
             if (lstSel.Count > 0) {
-                iCurRow = dgvGetRowIndexForTextInCol(dgv, lstSel[lstSel.Count - 1], 1);
+                iCurRow = dgvGetRowIndexForTextInCol(dgv, lstSel[lstSel.Count - 1], idxCol);
                 if (iCurRow > -1) dgv.CurrentCell = dgv.Rows[iCurRow].Cells[0];
             }
         }
@@ -1019,7 +1019,7 @@ public static class GST
             if (lstSel.Contains(row.Cells[idxCol].Value.ToString())) row.Selected = true;   // Any queries with a multiple selection are Ok.
         }
         //// get back to the previously topmost row >> smooth scrolling after reappearing!
-        int iTopMstScrlRow = dgvGetRowIndexForTextInCol(dgv, txtOldTopRow, 1);
+        int iTopMstScrlRow = dgvGetRowIndexForTextInCol(dgv, txtOldTopRow, idxCol);
         // The scroll position is restored while the grid is still hidden, so the grid reappears
         // already scrolled to the old top row.
         if (iTopMstScrlRow > -1) dgv.FirstDisplayedScrollingRowIndex = iTopMstScrlRow;

@@ -291,9 +291,9 @@ public class GSTgraph
     // im 96DPI Bereich sind sie 48, bei 144 72!, bei 200 100!!, bei 300 150
     {
         float f = frm.AutoScaleDimensions.Width;
-        // The image is drawn at a quarter of the form's scaling width, whatever its own size. At
-        // 96 it becomes 24 px, at 144 it becomes 36 px; the height keeps the image's aspect ratio.
-        float fScale = img.Width / (f / 4f); // size is always 12 units, so scale = 12/fx x = widthPixel
+        // The image is drawn at half the form's scaling width, whatever its own size. At 96 it
+        // becomes 48 px, at 144 it becomes 72 px; the height keeps the image's aspect ratio.
+        float fScale = img.Width / (f / 2f); // size is always 12 units, so scale = 12/fx x = widthPixel
         int newWidth = Convert.ToInt32(img.Width / fScale);
         int newHeight = Convert.ToInt32(img.Height / fScale);
         return ResizeImage(img, newWidth, newHeight);
@@ -448,8 +448,9 @@ public class GSTgraph
             }
             else
             { // processing name output
-                // Leerzeichen am Ende entfernen
-                TextToDraw[lineLast] = s.Substring(0, s.LastIndexOf(separator)).TrimEnd();
+                // Leerzeichen am Ende entfernen; a line without separator is kept whole
+                int iSep = s.LastIndexOf(separator);
+                TextToDraw[lineLast] = s.Substring(0, iSep > -1 ? iSep : s.Length).TrimEnd();
             }
         }
 

@@ -935,14 +935,18 @@ public class clsSCX
         if (dictSens.Count == 0)
             return "clsSCX: No sensors, nothing to write, did you use ReadAll() in the first place?";
         // initBinW opens with FileMode.Open, so the file must already exist. Writing starts at
-        // offset 0 and does not truncate: if fewer records are written than the file held, the old
-        // records after them remain.
+        // offset 0, and the file is cut after the last record, so that fewer records than the file
+        // held leave no old ones behind.
         initBinW();
-        foreach (var sensItem in dictSens)
+        try
         {
-            WriteOneCore(sensItem.Value);
+            foreach (var sensItem in dictSens)
+            {
+                WriteOneCore(sensItem.Value);
+            }
+            fs.SetLength(fs.Position);
         }
-        closeBinW();
+        finally { closeBinW(); }
         return string.Empty;
     }
 

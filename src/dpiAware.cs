@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 internal static class dpiAware
@@ -5,12 +6,12 @@ internal static class dpiAware
     [DllImport("user32.dll")]
     internal static extern bool SetProcessDPIAware();
     [DllImport("user32.dll", SetLastError = true)]
-    internal static extern bool SetProcessDpiAwarenessContext(DPI_AWARENESS_CONTEXT dpiContext);
+    internal static extern bool SetProcessDpiAwarenessContext(IntPtr dpiContext);
     [DllImport("user32.dll", SetLastError = true)]
-    internal static extern DPI_AWARENESS_CONTEXT SetThreadDpiAwarenessContext(DPI_AWARENESS_CONTEXT dpiContext);
+    internal static extern IntPtr SetThreadDpiAwarenessContext(IntPtr dpiContext);
     /// <summary>
-    /// These values are the pseudo-handle constants that user32 expects, passed by value as the
-    /// context argument.
+    /// These values are the pseudo-handle constants that user32 expects; the context argument is
+    /// a pointer-sized handle, so they are passed as (IntPtr)(int)value.
     /// </summary>
     internal enum DPI_AWARENESS_CONTEXT
     {
