@@ -84,7 +84,7 @@ public static class GST
         try
         {
             // Cusor.Load() cannot load from Stream, so we need to create a temp .cur and load it from there
-            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
+            using Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
             // A GUID-based temp name means two concurrent loads never write the same file.
             // LOCALAPPDATA must be set and writable, or the wrapped exception is thrown.
             string tempCursor = Path.Combine(Environment.GetEnvironmentVariable("LOCALAPPDATA"), Guid.NewGuid().ToString("N") + "_temp.bin");
@@ -577,6 +577,7 @@ public static class GST
             // The sentinel default separates a missing value from a stored one. A missing value
             // and a missing subkey both yield an empty string.
             string sRetVal = aKey.GetValue(sEntry, "~~~nope~~~").ToString();
+            aKey.Close();
             if (!sRetVal.Equals("~~~nope~~~")) return sRetVal;
             else return string.Empty;
         }
@@ -587,7 +588,7 @@ public static class GST
     {
         aKey = aKey.OpenSubKey(sSubKey);
         // Unlike GetRegKey, a missing subkey gives null here, not an empty result.
-        if (aKey != null) return aKey.GetValueNames();
+        if (aKey != null) using (aKey) return aKey.GetValueNames();
         else return null;
     }
     //

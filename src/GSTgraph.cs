@@ -104,8 +104,8 @@ public class GSTgraph
                 }
                 Rectangle cloneRect = new Rectangle(left, top, width, height);
                 PixelFormat format = bitmap.PixelFormat;
-                var x = bitmap.Clone(cloneRect, format);
-                x.Save(fn, System.Drawing.Imaging.ImageFormat.Png);
+                using (var x = bitmap.Clone(cloneRect, format))
+                    x.Save(fn, System.Drawing.Imaging.ImageFormat.Png);
             }
         }
         catch (Exception ex)
@@ -354,8 +354,8 @@ public class GSTgraph
         // Linienabstand muss bei Erkennungstext UK auf descenderheight gesetzt werden!
         Int32 vSpacing = aVerticalSpacing == 0 ? (Int32)aFntSize + LineAfter : aVerticalSpacing;
 
-        Font aFnt = new Font(aFntName, aFntSize, FontStyle.Regular);
-        SolidBrush aSB = new SolidBrush(aCol);
+        using Font aFnt = new Font(aFntName, aFntSize, FontStyle.Regular);
+        using SolidBrush aSB = new SolidBrush(aCol);
         List<string> TextToDraw = new List<string>();
         TextToDraw.Clear();
 
@@ -457,7 +457,7 @@ public class GSTgraph
 
 
         // Render Lines
-        StringFormat drawFormat = new StringFormat();
+        using StringFormat drawFormat = new StringFormat();
         drawFormat.Alignment = anAlignment;
         // Lines are already broken to fit, so GDI+ must not wrap or trim them again.
         drawFormat.FormatFlags = StringFormatFlags.NoWrap;
@@ -511,11 +511,11 @@ public class GSTgraph
         #endregion
 
         Image oldBitmap = oriBmp;
-        ImageAttributes att = new ImageAttributes();
+        using ImageAttributes att = new ImageAttributes();
         att.SetColorMatrix(modifyRed);
 
         Bitmap newBitmap = new Bitmap(oldBitmap.Width, oldBitmap.Height);
-        Graphics g = Graphics.FromImage(newBitmap);
+        using Graphics g = Graphics.FromImage(newBitmap);
         Rectangle destRectangle = new Rectangle(0, 0, oldBitmap.Width, oldBitmap.Height);
         g.DrawImage(oldBitmap, destRectangle,
                     0, 0, oldBitmap.Width, oldBitmap.Height, GraphicsUnit.Pixel, att);

@@ -399,13 +399,14 @@ public class clsSCX
         var verificationErrors = new List<string>();
         var verificationErrForOne = new List<string>();
 
+        FileStream fs = null;
         try
         { 
             // Cleared before reading. After a failed read, allSensors holds only the sensors added
             // before the failure.
             allSensors.Clear();
             // FileShare.ReadWrite lets the file be read while it is also open for writing.
-            FileStream fs = File.Open(fnSCX, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            fs = File.Open(fnSCX, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             long fileLength = fs.Length;
             // This is integer division: 6000 bytes give 2 and 6500 bytes also give 2. A trailing
             // partial record is not counted here, but the loop still starts reading it. The read
@@ -414,6 +415,7 @@ public class clsSCX
             // An empty file returns a message instead of throwing.
             if (fileLength == 0)
             {
+                fs.Close();
                 return GST.Repl(nLength0, fnSCX);
             }
             // Characters are decoded with Encoding.Default. The fixed offsets below hold only if
@@ -567,6 +569,7 @@ public class clsSCX
         {
             // Any read error, including a truncated last record, reports how far curPosInSCX got.
             // On this path and the duplicate path, DataVerifyErrors stays empty.
+            fs?.Close();
             res = GST.Repl(nReadErr, curPosInSCX.ToString(), GST.msgEx(e));
             return res;
         }
