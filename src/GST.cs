@@ -61,17 +61,17 @@ public static class GST
     public static string ShowVersion(bool showBuild = false, bool showRev = false, bool vVerbose = true, bool returnVerOnly = false)
         // see Properties / Assembly Information / AssemblyTitle
     {
-        Assembly aGrabForCaution = Assembly.GetExecutingAssembly();
-        object[] attributes = aGrabForCaution.GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
-        string Ver = aGrabForCaution.GetName().Version.Major.ToString();
-                          Ver += "."; Ver += aGrabForCaution.GetName().Version.Minor;
-        if (showBuild) {  Ver += "."; Ver += aGrabForCaution.GetName().Version.Build;       }
-        if (showRev)   {  Ver += "."; Ver += aGrabForCaution.GetName().Version.Revision;    }
-        string ver = ((AssemblyTitleAttribute)attributes[0]).Title;
+        Assembly assembly = Assembly.GetExecutingAssembly();
+        object[] attributes = assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
+        string Ver = assembly.GetName().Version.Major.ToString();
+                          Ver += "."; Ver += assembly.GetName().Version.Minor;
+        if (showBuild) {  Ver += "."; Ver += assembly.GetName().Version.Build;       }
+        if (showRev)   {  Ver += "."; Ver += assembly.GetName().Version.Revision;    }
+        string title = ((AssemblyTitleAttribute)attributes[0]).Title;
 
         if (returnVerOnly) return Ver;
-        else if (vVerbose) return ver + " - Version " + Ver;                    // Title - Version 6.0
-        else               return ver +            " V" + Ver;                  // Title V6.0
+        else if (vVerbose) return title + " - Version " + Ver;                  // Title - Version 6.0
+        else               return title +            " V" + Ver;                // Title V6.0
     }
     //
     // Mouse cursors
@@ -241,10 +241,10 @@ public static class GST
             Trace.WriteLine(s);
             throw new Exception(s);
         }
-        string qqqq = string.Format("{0}.{1}", myFileVersionInfo.FileMajorPart, myFileVersionInfo.FileMinorPart);
-               qqqq = string.Concat(qqqq, ".", string.Format("{0}.{1}", myFileVersionInfo.FileBuildPart, myFileVersionInfo.FilePrivatePart));
-        if (onlyMajMin) qqqq = string.Format("{0}.{1}", myFileVersionInfo.FileMajorPart, myFileVersionInfo.FileMinorPart);
-        return qqqq;
+        string sVer = string.Format("{0}.{1}", myFileVersionInfo.FileMajorPart, myFileVersionInfo.FileMinorPart);
+               sVer = string.Concat(sVer, ".", string.Format("{0}.{1}", myFileVersionInfo.FileBuildPart, myFileVersionInfo.FilePrivatePart));
+        if (onlyMajMin) sVer = string.Format("{0}.{1}", myFileVersionInfo.FileMajorPart, myFileVersionInfo.FileMinorPart);
+        return sVer;
     }
     //
     public static string FileToStr(string fn, Encoding encoding)
@@ -319,7 +319,7 @@ public static class GST
         string r = string.Empty;
         foreach (char c in s)
         {
-            int iCode = (int)c;
+            int iCode = c;
             // Brackets and '#' are escaped too, so the "[#n]" markers stay unambiguous: "a b"
             // gives "a[#32]b". 160 is the no-break space, and everything above 255 is escaped as
             // well.
@@ -491,7 +491,7 @@ public static class GST
 
     public static bool GetPara(string[] cmdArgs, string SearchPara)
     {
-        return GetPara(cmdArgs, SearchPara, out string qqqq);
+        return GetPara(cmdArgs, SearchPara, out _);
     }
 
     // If we need to send any special chars to the sendkeys send function, they need to be wrapped in {}. I guess the most important chars are: +, ^, %, ~, (, or )
@@ -650,11 +650,11 @@ public static class GST
 
         if (!back)
         {
-            string sIPleadBlanks = arrIP[0].PadLeft(3, '0');
-            sIPleadBlanks += "." + arrIP[1].PadLeft(3, '0');
-            sIPleadBlanks += "." + arrIP[2].PadLeft(3, '0');
-            sIPleadBlanks += "." + arrIP[3].PadLeft(3, '0');
-            return sIPleadBlanks;
+            string sIPleadZeros = arrIP[0].PadLeft(3, '0');
+            sIPleadZeros += "." + arrIP[1].PadLeft(3, '0');
+            sIPleadZeros += "." + arrIP[2].PadLeft(3, '0');
+            sIPleadZeros += "." + arrIP[3].PadLeft(3, '0');
+            return sIPleadZeros;
         }
         string sRet = string.Empty;
         for (int i = 0; i < arrIP.Length; i++)
@@ -801,7 +801,7 @@ public static class GST
         foreach (Control ctl in grp.Controls)
         {
             // Only direct children are searched, and the first name ending with sEnd is returned.
-            if ((ctl as Control).Name.EndsWith(sEnd)) return (ctl as Control);
+            if (ctl.Name.EndsWith(sEnd)) return ctl;
         }
         return null;
     }
@@ -1136,7 +1136,7 @@ public static class GST
         {
             // Printable characters come first and control characters are appended as hex: 'a' and
             // a tab give "[a] [$09]".
-            if ((int)c < ((int)' ')) sCtrl += br("$" + ((int)c).ToString("X2")) + " ";
+            if (c < ' ') sCtrl += br("$" + ((int)c).ToString("X2")) + " ";
             else sRet += br(c.ToString()) + " ";
         }
         return (sRet + sCtrl).TrimEnd();
