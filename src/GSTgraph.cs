@@ -260,12 +260,12 @@ public class GSTgraph
 
         destImage.SetResolution(image.HorizontalResolution, image.VerticalResolution);
 
-        NewMethod(image, destRect, destImage);
+        DrawImageHighQuality(image, destRect, destImage);
 
         return destImage;
     }
 
-    private static void NewMethod(System.Drawing.Image image, Rectangle destRect, Bitmap destImage)
+    private static void DrawImageHighQuality(System.Drawing.Image image, Rectangle destRect, Bitmap destImage)
     {
         using (var graphics = Graphics.FromImage(destImage))
         {
@@ -478,7 +478,7 @@ public class GSTgraph
 
     #region
     /// <summary>
-    /// Generates new bitmap from oldbitmap with color related to red, green and bl33
+    /// Generates new bitmap from oldbitmap with color related to red, green and blue
     /// </summary>
     /// <param name="oriBmp">The original image of type Bitmap</param>
     /// <param name="cB">webColor e.g. Blue: #0000ff, Azure: #F0FFFF (white)  </param>
@@ -498,7 +498,7 @@ public class GSTgraph
         // Bottom row of a ColorMatrix is an offset added to each channel, so the tint raises R, G
         // and B by the given amounts. For example, cR = 255 adds 1.0 to red, which saturates it;
         // 127.5 adds 0.5.
-        ColorMatrix modifyRed = new ColorMatrix(new float[][]{
+        ColorMatrix tintMatrix = new ColorMatrix(new float[][]{
                         new float[]{1,  0,  0, 0, 0}, // 00+0*R+0*G+0*B
                         new float[]{0,  1,  0, 0, 0},
                         new float[]{0,  0,  1, 0, 0},
@@ -510,15 +510,14 @@ public class GSTgraph
         //0.5 d.h. 127,5 davon 255 gibt 0.5
         #endregion
 
-        Image oldBitmap = oriBmp;
         using ImageAttributes att = new ImageAttributes();
-        att.SetColorMatrix(modifyRed);
+        att.SetColorMatrix(tintMatrix);
 
-        Bitmap newBitmap = new Bitmap(oldBitmap.Width, oldBitmap.Height);
+        Bitmap newBitmap = new Bitmap(oriBmp.Width, oriBmp.Height);
         using Graphics g = Graphics.FromImage(newBitmap);
-        Rectangle destRectangle = new Rectangle(0, 0, oldBitmap.Width, oldBitmap.Height);
-        g.DrawImage(oldBitmap, destRectangle,
-                    0, 0, oldBitmap.Width, oldBitmap.Height, GraphicsUnit.Pixel, att);
+        Rectangle destRectangle = new Rectangle(0, 0, oriBmp.Width, oriBmp.Height);
+        g.DrawImage(oriBmp, destRectangle,
+                    0, 0, oriBmp.Width, oriBmp.Height, GraphicsUnit.Pixel, att);
 
         return newBitmap;
     }
