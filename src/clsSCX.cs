@@ -216,9 +216,9 @@ public class clsSCX
         nPropNames[propIdxMailToName] = _lng == "de" ? "E-Mail Name" : "E-mail Name";
         nPropNames[propIdxMailToMail] = _lng == "de" ? "E-Mail Adresse" : "E-mail Address";
         nPropNames[propIdxMailCcName] = _lng == "de" ? "E-Mail CcName" : "E-mail CcName";
-        nPropNames[40] = _lng == "de" ? "E-Mail CcAdresse" : "E-mail CcAddress";
+        nPropNames[propIdxMailCcMail] = _lng == "de" ? "E-Mail CcAdresse" : "E-mail CcAddress";
         nPropNames[41] = _lng == "de" ? "Eig.Betreff?" : "OwnSubject?";
-        nPropNames[42] = _lng == "de" ? "Eig.Betreff" : "OwnSubject";
+        nPropNames[propIdxOwnSubj] = _lng == "de" ? "Eig.Betreff" : "OwnSubject";
         nPropNames[43] = _lng == "de" ? "Eig.Mailtext?" : "OwnBody?";
         nPropNames[propIdxOwnBody] = _lng == "de" ? "Eig.Mailtext" : "OwnBody";
         nPropNames[45] = _lng == "de" ? "AOF?" : "AOF?";
@@ -530,9 +530,8 @@ public class clsSCX
                 // CAMRelIFCOM ends at offset 2930, and these 66 reserved bytes bring the record to
                 // 2996.
                 fs.Seek(66, SeekOrigin.Current); // 66 bytes _reserved
-                // The last 4 bytes of the record, written from cScxVersion. The length reuses
-                // cMaxACUnit because both are 4.
-                sens.scxVersion = new string(binR.ReadChars(cMaxACUnit)).TrimEnd(' ');
+                // The last 4 bytes of the record, written from cScxVersion.
+                sens.scxVersion = new string(binR.ReadChars(cScxVersion.Length)).TrimEnd(' ');
 
                 try
                 {
@@ -603,12 +602,12 @@ public class clsSCX
 
     private void byt01Check(byte bVal, string sValName, aSensor sens)
     {
-        if (!en0to1.Contains((int)bVal))
+        if (!en0to1.Contains(bVal))
             addErr(sens, GST.Repl(n01Err, sValName, bVal.ToString()));
     }
     private void byt02Check(byte bVal, string sValName, aSensor sens)
     {
-        if (!en0to2.Contains((int)bVal))
+        if (!en0to2.Contains(bVal))
             addErr(sens, GST.Repl(nxyErr, sValName, "0..2", bVal.ToString()));
     }
     private void lenCheck(string sVal, string sValName, int maxLen, aSensor sens)
@@ -711,12 +710,12 @@ public class clsSCX
                 lenCheck(sens.HostName, "HostName", cMaxHostNm, sens);
             }
 
-            if (!en80to89.Contains((int)sens.DynPort)) // 80, 81, ..., 89
+            if (!en80to89.Contains(sens.DynPort)) // 80, 81, ..., 89
                 addErr(sens, GST.Repl(nxyErr, "DynPort", "80..89", sens.DynPort.ToString()));
             // SCPort also selects the value range in limCheck and the unit in getUnit.
-            if (!en0to21.Contains((int)sens.SCPort)) // 0, 1, ..., 21
+            if (!en0to21.Contains(sens.SCPort)) // 0, 1, ..., 21
                 addErr(sens, GST.Repl(nxyErr, "SCPort", "0..21", sens.SCPort.ToString()));
-            if (!en1to99.Contains((int)sens.Timeout)) // 1, 2, ..., 99
+            if (!en1to99.Contains(sens.Timeout)) // 1, 2, ..., 99
                 addErr(sens, GST.Repl(nxyErr, "Timeout", "1..99", sens.Timeout.ToString()));
 
             if (sens.ACUnit == null)
@@ -758,7 +757,7 @@ public class clsSCX
                 lenCheck(sens.LoLimitSoundFile, "LoLimitSoundFile", cMaxPath, sens);
                 invCharFileNameCheck(sens.LoLimitSoundFile, "LoLimitSoundFile", sens);
             }
-            if (!en0to99.Contains((int)sens.LoLimitTrials)) // 0, 1, ..., 99
+            if (!en0to99.Contains(sens.LoLimitTrials)) // 0, 1, ..., 99
                 addErr(sens, GST.Repl(nxyErr, "LoLimitTrials", "1..99", sens.LoLimitTrials.ToString()));
             byt01Check(sens.LoLimitSerMode, "LoLimitSerMode", sens);
             byt01Check(sens.LoLimitEvtMode, "LoLimitEvtMode", sens);
@@ -778,7 +777,7 @@ public class clsSCX
                 lenCheck(sens.HiLimitSoundFile, "HiLimitSoundFile", cMaxPath, sens);
                 invCharFileNameCheck(sens.HiLimitSoundFile, "HiLimitSoundFile", sens);
             }
-            if (!en0to99.Contains((int)sens.HiLimitTrials)) // 0, 1, ..., 99
+            if (!en0to99.Contains(sens.HiLimitTrials)) // 0, 1, ..., 99
                 addErr(sens, GST.Repl(nxyErr, "HiLimitTrials", "1..99", sens.HiLimitTrials.ToString()));
             byt01Check(sens.HiLimitSerMode, "HiLimitSerMode", sens);
             byt01Check(sens.HiLimitEvtMode, "HiLimitEvtMode", sens);
@@ -879,26 +878,26 @@ public class clsSCX
             byt01Check(sens.CAMAppdTGParas, "CAMAppdTGParas", sens);
             byt01Check(sens.CAMexecRelIF, "CAMexecRelIF", sens);
             // 1, 2, ..., 16
-            if (!en1to16.Contains((int)sens.CAMRelIFCOM))
+            if (!en1to16.Contains(sens.CAMRelIFCOM))
                 addErr(sens, GST.Repl(nxyErr, "CAMRelIFCOM", "1..16", sens.CAMRelIFCOM.ToString()));
             // 1, 2, ..., 8
-            if (!en1to8.Contains((int)sens.CAMRelIFRel))
+            if (!en1to8.Contains(sens.CAMRelIFRel))
                 addErr(sens, GST.Repl(nxyErr, "CAMRelIFRel", "1..8", sens.CAMRelIFRel.ToString()));
             // 0, 1, 2, 3 (disable, NO, NC, Pulse)
-            if (!en0to3.Contains((int)sens.CAMRelIFMode))
+            if (!en0to3.Contains(sens.CAMRelIFMode))
                 addErr(sens, GST.Repl(nxyErr, "CAMRelIFMode", "0..3", sens.CAMRelIFMode.ToString()));
             byt01Check(sens.CAMexecNetIO, "CAMexecNetIO", sens);
             // 1, 2, ..., 16
-            if (!en1to16.Contains((int)sens.CAMNetIOno))
+            if (!en1to16.Contains(sens.CAMNetIOno))
                 addErr(sens, GST.Repl(nxyErr, "CAMNetIOno", "1..16", sens.CAMNetIOno.ToString()));
             // 1, 2, ..., 15
-            if (!en1to15.Contains((int)sens.CAMNetIOout))
+            if (!en1to15.Contains(sens.CAMNetIOout))
                 addErr(sens, GST.Repl(nxyErr, "CAMNetIOout", "1..15", sens.CAMNetIOout.ToString()));
             // 0, 1, 2 (Disable=immer, ScriptHigh, ScriptLow)
-            if (!en0to2.Contains((int)sens.CAMNetIOMode))
+            if (!en0to2.Contains(sens.CAMNetIOMode))
                 addErr(sens, GST.Repl(nxyErr, "CAMNetIOMode", "0..2", sens.CAMNetIOMode.ToString()));
             // 0..7
-            if (!en0to7.Contains((int)sens.CAMexec))
+            if (!en0to7.Contains(sens.CAMexec))
                 addErr(sens, GST.Repl(nxyErr, "CAMexec", "0..7", sens.CAMexec.ToString()));
 
             // Calib:
@@ -1400,9 +1399,8 @@ public class clsSCX
                 return 9;
             if (scxPort.StartsWith("HC1 F") || scxPort.StartsWith("HC1 H"))
                 return 10;
-            // propIdxACUnit equals 11, the index of HR1 Temperature.
             if (scxPort.StartsWith("HR1 Temp"))
-                return propIdxACUnit;
+                return 11;
             if (scxPort.StartsWith("HR1 F") || scxPort.StartsWith("HR1 H"))
                 return 12;
 
@@ -1425,11 +1423,11 @@ public class clsSCX
                 if (scxPort.Contains("Temp"))
                     return 19;
                 // "Atmosph." and "Atmospheric" both contain "Atmo". Any other HM text returns
-                // propIdxLoLim, which equals 20, the HM1/HF1 humidity index.
+                // 20, the HM1/HF1 humidity index.
                 if (scxPort.Contains("Atmo"))
                     return 21;
 
-                return propIdxLoLim;
+                return 20;
             }
         }
         catch (Exception)
@@ -1614,7 +1612,7 @@ public class clsSCX
     /// Static, built from GST.invalidFileChars plus '.', '_' and ','.
     /// </summary>
     private static char[] arrLabelAndLocNOTvalid = GST.invalidFileChars.Concat(new[]
-        {Convert.ToChar(@"."), Convert.ToChar(@"_"), Convert.ToChar(@",")}).ToArray();
+        {'.', '_', ','}).ToArray();
 
     public class UDPdata
     {
@@ -1653,15 +1651,15 @@ public class clsSCX
                 case propIdxHostName: prInf.maxLen = cMaxHostNm; break;
                 case propIdxACUnit: prInf.maxLen = cMaxACUnit; break;
                 case propIdxDescr: prInf.maxLen = cMaxDescr; break;
-                case 22: // propIdxLoSndFile
-                case 31: // propIdxHiSndFile
-                case 49: // propIdxAOFSndFile
-                case 54: // propIdxCAMFile
+                case propIdxLoSndFile:
+                case propIdxHiSndFile:
+                case propIdxAOFSndFile:
+                case propIdxCAMFile:
                     prInf.maxLen = cMaxPath; break;
-                case 37: // propIdxMailToName:
-                case 38: // propIdxMailToMail:
-                case 39: // propIdxMailCcName:
-                case 40: // propIdxMailCcMail:
+                case propIdxMailToName:
+                case propIdxMailToMail:
+                case propIdxMailCcName:
+                case propIdxMailCcMail:
                     prInf.maxLen = cMaxMail; break;
                 case propIdxOwnSubj: // 42
                 case propIdxCAMParas: // 55
@@ -1733,10 +1731,10 @@ public class clsSCX
         if (strA != strB)
         {
             var q = GST.quot(propName) + ": ";
-            // The name column width is taken from propIdxLoSndFile (22). A quoted name plus ": "
-            // longer than 22 makes new string throw ArgumentOutOfRangeException.
-            lstRes.Add(q + new string(' ', propIdxLoSndFile - q.Length) + GST.br(strA) + " => " );
-            lstRes.Add(new string(' ', propIdxLoSndFile) + GST.br(strB));
+            // The name column is 22 characters wide. A quoted name plus ": " longer than 22 makes
+            // new string throw ArgumentOutOfRangeException.
+            lstRes.Add(q + new string(' ', 22 - q.Length) + GST.br(strA) + " => " );
+            lstRes.Add(new string(' ', 22) + GST.br(strB));
         }
     }
 
