@@ -70,7 +70,7 @@ namespace TG_RenreTra
             { "IP-ADDRESS", new aHdDef () { name = "IP-Address", colNo = 12 }},
         };
 
-        public bool[] anyChangeInCol = new bool[13];
+        public bool[] anyChangeInCol = new bool[numCols];
 
         private ListView lv;
         private ListView lv1;
@@ -172,12 +172,12 @@ namespace TG_RenreTra
         public void CreateLst2ndSort(ListView.ListViewItemCollection itms)
         {
             lst2ndSort.Clear();
-            foreach (var itm in itms)
+            foreach (ListViewItem itm in itms)
             {
                 lst2ndSort.Add((string.Concat(
-                    (itm as ListViewItem).SubItems[2].Text, 
+                    itm.SubItems[colNoLocation].Text, 
                     ":",
-                    (itm as ListViewItem).SubItems[1].Text)).Replace('-', '*'));
+                    itm.SubItems[colNoLabel].Text)).Replace('-', '*'));
             }
             lst2ndSort.Sort();
         }
@@ -215,7 +215,7 @@ namespace TG_RenreTra
         /// C:\TG\tgc. The program exits if TgPath is empty, cannot be reached, or has no tgc folder
         /// beside it.
         /// </summary>
-        public void getTgcPpath(clsIni iniTGuard)
+        public void getTgcPath(clsIni iniTGuard)
         {
             var tgPath = iniTGuard.ReadStr("TgFiles", "TgPath", null);
             if (string.IsNullOrEmpty(tgPath))
@@ -231,16 +231,16 @@ namespace TG_RenreTra
                     $"must be changed to a share name.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Environment.Exit(-1);
             }
-            var iR = tgPath.TrimEnd('\\');
-            var iL = iR.LastIndexOf('\\');
+            var tgPathTrimmed = tgPath.TrimEnd('\\');
+            var iL = tgPathTrimmed.LastIndexOf('\\');
             var TGFolder = "";
             if (iL > -1)
             {
-                TGFolder = iR.Substring(0, iL);
+                TGFolder = tgPathTrimmed.Substring(0, iL);
             }
             else
             {
-                TGFolder = iR;
+                TGFolder = tgPathTrimmed;
             }
             tgcPath = TGFolder + @"\tgc";
             if (!Directory.Exists(tgcPath))
@@ -502,41 +502,41 @@ namespace TG_RenreTra
                                 maxPasses = 0;
                             }
 
-                            string x = String.Empty;
+                            string statSymbol = String.Empty;
                             if(num > maxPasses)
                             {
-                                x="R";
+                                statSymbol="R";
                             }
                             else
                             { // 50 / 55  Y
-                                x="Y";
+                                statSymbol="Y";
                             }
                             if (lchr == '-')
                             {
-                                x += "lo";
+                                statSymbol += "lo";
                             }
                             else
                             {
-                                x += "hi";
+                                statSymbol += "hi";
                             }
                             // The previous status is read from sens.tgcInfo before the caller
                             // replaces it. A sensor already at red therefore stays red while its
                             // pass count is still within the limit in the same direction.
-                            if (x == "Ylo"
+                            if (statSymbol == "Ylo"
                                 && sens.tgcInfo.tgcStatSymbol == "Rlo")
                             { // upgrade Ylo to Rlo if previous sens.tgcInfo was Rlo
-                                x = "Rlo";
+                                statSymbol = "Rlo";
                                 tgcInfo.tgcRetr += " (upgraded from Ylo)";
                             }
-                            if (x == "Yhi"
+                            if (statSymbol == "Yhi"
                                 && sens.tgcInfo.tgcStatSymbol == "Rhi")
                             { // upgrade Yhi to Rhi if previous sens.tgcInfo was Rhi
-                                x = "Rhi";
+                                statSymbol = "Rhi";
                                 tgcInfo.tgcRetr += " (upgraded from Yhi)";
                             }
                             if (!isOld)
                             { 
-                                tgcInfo.tgcStatSymbol = x;
+                                tgcInfo.tgcStatSymbol = statSymbol;
                             }
                             return tgcInfo;
                         }

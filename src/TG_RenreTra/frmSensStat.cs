@@ -51,7 +51,7 @@ namespace TG_RenreTra
             string err = scx.ReadAll();
             if (!string.IsNullOrEmpty(err))
                 MessageBox.Show(err, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            gS.getTgcPpath(iniTGuard);
+            gS.getTgcPath(iniTGuard);
             gS.tgIntervalMin = gS.getTGPollIntervalMin(iniTGuard);
             err = gS.setFilterFromPara(GSTstov.prgParas._Filter);
             if (!string.IsNullOrEmpty(err))
