@@ -240,9 +240,9 @@ namespace TG_RenreTra
 					case 1:																// Label column,
 						// '-' becomes '*' so hyphenated labels compare in a different position;
 						// an original '*' is kept as cAsterisk, and mode 0 swaps both back.
-						foreach(object o in lv.Items)
+						foreach(ListViewItem i in lv.Items)
 						{
-							(o as ListViewItem).SubItems[col].Text = (o as ListViewItem).SubItems[col].Text.Replace('*', cAsterisk).Replace('-', '*');
+							i.SubItems[col].Text = i.SubItems[col].Text.Replace('*', cAsterisk).Replace('-', '*');
 						}
 						break;
 
@@ -255,7 +255,7 @@ namespace TG_RenreTra
 						}
 						break;
 
-					case 3:																// Last calibration column,
+					case 3:																// Date Time column,
 						foreach(ListViewItem i in lv.Items)
 						{
 							string s					= i.SubItems[col].Text;
@@ -297,17 +297,16 @@ namespace TG_RenreTra
 						}
 						break;
 					case 12:															// IP address column,
-						foreach(object o in lv.Items)
+						foreach(ListViewItem i in lv.Items)
 						{
-							ListViewItem li			= (ListViewItem)o;
-							string s				= li.SubItems[col].Text;
+							string s				= i.SubItems[col].Text;
 							s						= GST.normIP(s, false);
-							(o as ListViewItem).SubItems[col].Text = s + get2ndSortPrefix(li.SubItems[1].Text, li.SubItems[2].Text);
+							i.SubItems[col].Text = s + get2ndSortPrefix(i.SubItems[1].Text, i.SubItems[2].Text);
 						}
 						break;
 				}
 			}
-			else																// mode1 = 0
+			else																// mode = 0
 			{																	// the view contents are back to the original
 
 				switch(col)
@@ -323,32 +322,31 @@ namespace TG_RenreTra
 						break;
 
 					case 1:																// Label column.
-						foreach(object o in lv.Items)
+						foreach(ListViewItem i in lv.Items)
 						{
-							(o as ListViewItem).SubItems[col].Text = (o as ListViewItem).SubItems[col].Text.Replace('*', '-').Replace(cAsterisk, '*');
+							i.SubItems[col].Text = i.SubItems[col].Text.Replace('*', '-').Replace(cAsterisk, '*');
 						}
 						break;
 
 					case 2:																// Location column.
-						foreach(object o in lv.Items)
+						foreach(ListViewItem i in lv.Items)
 						{
-							string s				= (o as ListViewItem).SubItems[col].Text;
+							string s				= i.SubItems[col].Text;
 							s						= s.Replace('*', '-').Replace(cAsterisk, '*');
-							(o as ListViewItem).SubItems[col].Text = s.Substring(0, s.IndexOf(cSep2nd));
+							i.SubItems[col].Text = s.Substring(0, s.IndexOf(cSep2nd));
 						}
 						break;
 
-					case 3:																// Last calibration column,
-						foreach(object o in lv.Items)
+					case 3:																// Date Time column,
+						foreach(ListViewItem i in lv.Items)
 						{
-							ListViewItem li		= (ListViewItem)o;
-							string s			= (o as ListViewItem).SubItems[col].Text;
+							string s			= i.SubItems[col].Text;
 							s					= s.Substring(0, s.IndexOf(cSep2nd));
 							if(!s.Equals("n/a"))
 							{
 								s				= GST.DTsortToDTreadable(s);
 							}
-							li.SubItems[col].Text = s;
+							i.SubItems[col].Text = s;
 						}
 						break;
 
@@ -357,31 +355,30 @@ namespace TG_RenreTra
 					case 6:
 					case 7:
 					case 8:
-						foreach(object o in lv.Items)
+						foreach(ListViewItem i in lv.Items)
 						{
-							ListViewItem li		= (ListViewItem)o;
-							string s			= (o as ListViewItem).SubItems[col].Text;
+							string s			= i.SubItems[col].Text;
 							s					= s.Substring(0, s.IndexOf(cSep2nd));
-							li.SubItems[col].Text = normTGLimRevert(s);
+							i.SubItems[col].Text = normTGLimRevert(s);
 						}
 						break;
 
 					case 9:
 					case 10:
 					case 11:
-						foreach(object o in lv.Items)
+						foreach(ListViewItem i in lv.Items)
 						{
-							string	s	= (o as ListViewItem).SubItems[col].Text;
-							(o as ListViewItem).SubItems[col].Text = s.Substring(0, s.IndexOf(cSep2nd));
+							string	s	= i.SubItems[col].Text;
+							i.SubItems[col].Text = s.Substring(0, s.IndexOf(cSep2nd));
 						}
 						break;
 
 					case 12:															// IP address column,
-						foreach(object o in lv.Items)
+						foreach(ListViewItem i in lv.Items)
 						{
-							string	s	= (o as ListViewItem).SubItems[col].Text;
+							string	s	= i.SubItems[col].Text;
 							s			= s.Substring(0, s.IndexOf(cSep2nd));
-							(o as ListViewItem).SubItems[col].Text = GST.normIP(s, true);
+							i.SubItems[col].Text = GST.normIP(s, true);
 						}
 						break;
 				}
