@@ -11,7 +11,7 @@ public static class EmbeddedAssembly
     /// <summary>
     /// Loads the resource "&lt;nameSpace&gt;.&lt;fileName&gt;", e.g. "TG_RenreTra.Parser.dll".
     /// </summary>
-    public static void Load2(string nameSpace, string fileName)
+    public static void Load(string nameSpace, string fileName)
     {
         string resName = nameSpace + "." + fileName;
         using (Stream stm = Assembly.GetExecutingAssembly().GetManifestResourceStream(resName))

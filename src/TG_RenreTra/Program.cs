@@ -104,7 +104,7 @@ internal static class Program
         }
         // Filter and Title are read without comment support, so a comment character inside them is
         // kept as part of the value.
-        GSTstov.prgParas._Filter = GST.ReplSpcInSingleQuotes(myGetPara(args, "Filter", false), '·');
+        GSTstov.prgParas._Filter = GST.ReplSpcInSingleQuotes(myGetPara(args, "Filter", false), GSTstov.cReplSpcInQuery);
         GSTstov.prgParas._WinTitle = myGetPara(args, "Title", false);
         GSTstov.prgParas._HideGreen = GST.strToBool(myGetPara(args, "HideGreen"));
         
@@ -126,7 +126,7 @@ internal static class Program
 
         // Parser.dll must be loaded and the resolver hooked before any type that needs it is
         // touched, including frmSensStat.
-        EmbeddedAssembly.Load2(typeof(Program).Namespace, "Parser.dll");
+        EmbeddedAssembly.Load(typeof(Program).Namespace, "Parser.dll");
         AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
 
         Application.EnableVisualStyles();

@@ -90,7 +90,7 @@ namespace TG_RenreTra
             btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
 
             // Stored as "top,left" in 96-dpi units and scaled to the current screen.
-            string wpSC = GST.GetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-RenreTra\", instanceID + "winPosSummary");
+            string wpSC = GST.GetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-RenreTra\", instanceID + GSTstov.cRegKeyWinPosSumm);
             if (!string.IsNullOrEmpty(wpSC))
             {
                 string[] coords = wpSC.Split(',');
@@ -105,7 +105,7 @@ namespace TG_RenreTra
             // position is saved.
             if (this.WindowState == FormWindowState.Minimized)
                 this.WindowState = FormWindowState.Normal;
-            GST.SetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-RenreTra\", instanceID + "winPosSummary", GSTgraph.cpTo96(this, this.Top) + "," + GSTgraph.cpTo96(this, this.Left));
+            GST.SetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-RenreTra\", instanceID + GSTstov.cRegKeyWinPosSumm, GSTgraph.cpTo96(this, this.Top) + "," + GSTgraph.cpTo96(this, this.Left));
 
             GSTstov.hwndMySumm = IntPtr.Zero;
         }

@@ -9,7 +9,7 @@ namespace TG_RenreTra.Tests
         static string[] Matching(TgFolder tg, string filter, out string err)
         {
             var gS = new GSTstov(new ListView(), new ListView(), tg.Scx);
-            err = gS.setFilterFromPara(GST.ReplSpcInSingleQuotes(filter, '·'));
+            err = gS.setFilterFromPara(GST.ReplSpcInSingleQuotes(filter, GSTstov.cReplSpcInQuery));
             return tg.Scx.allSensors.Values.Where(gS.sensMatchesFilter).Select(s => s.Label).ToArray();
         }
 

@@ -70,7 +70,7 @@ namespace TG_RenreTra.Tests
             GSTstov.prgParas = new GSTstov.clsPrgParas
             {
                 _tgCfgDir = CfgDir,
-                _Filter = GST.ReplSpcInSingleQuotes(filter, '·'),
+                _Filter = GST.ReplSpcInSingleQuotes(filter, GSTstov.cReplSpcInQuery),
                 _HideGreen = hideGreen,
                 _ID = id
             };
