@@ -167,7 +167,7 @@ static uint MaxBufSize = 1024*128; //max bytes of a section -> 128KB is normally
             if (eq != -1)
             {
                 key = parsed[i].Substring(0, eq);
-                string It_name = key;   //referred for message
+                string fullKey = key;   //referred for message
                 value = parsed[i].Substring(eq + 1);
 
 
@@ -207,7 +207,7 @@ static uint MaxBufSize = 1024*128; //max bytes of a section -> 128KB is normally
                     string strMsg = "Could not read section [" + sectName + "] (trying to add key \"" + key + "\"): " + e.Message;
                     if (trunc)
                     {
-                        strMsg += "\r\nNote that key \"" + It_name + "\" has been cut to " + maxKeyLength + " characters.";
+                        strMsg += "\r\nNote that key \"" + fullKey + "\" has been cut to " + maxKeyLength + " characters.";
                     }
                     dSec.Add("ERR", strMsg); ;
                     return false;

@@ -112,15 +112,15 @@ namespace TG_RenreTra
 
 			string				tgPrj	= ini.ReadStr("Options", "TGDataPath", null, 255, true);
 			string				s3		= tgPrj.ToUpper();
-			string				tgTg1	= iniTGuard.ReadStr("TgFiles", "TgPath", null, 255, true);
+			string				tgDataPath	= iniTGuard.ReadStr("TgFiles", "TgPath", null, 255, true);
 			string				s4		= iniTGuard.ReadStr("TgFiles", "TgPath", null, 255, true).ToUpper();
 
 			if(!s3.Equals(s4))
 			{
 				MessageBox.Show(@"tg data path in TGReport ini:" + "\r\n" + tgPrj +				"\r\n" + @"differs from" + "\r\n" +
-								@"tg data path in TGuard.ini:" + "\r\n" + tgTg1 +				"\r\n" + "\r\n" +
-								@"tg Path in TGReport.ini will be changed to" + "\r\n" + tgTg1, @"Note", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				ini.WriteStr("Options", "TGDataPath", tgTg1);
+								@"tg data path in TGuard.ini:" + "\r\n" + tgDataPath +				"\r\n" + "\r\n" +
+								@"tg Path in TGReport.ini will be changed to" + "\r\n" + tgDataPath, @"Note", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				ini.WriteStr("Options", "TGDataPath", tgDataPath);
 				// Tells the report viewer to use the data path just written instead of its own
 				// default.
 				ini.WriteStr("TfrmSetPath", "chkUserTg_Checked", "true");
