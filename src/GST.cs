@@ -983,7 +983,7 @@ public static class GST
         // so we are capable to get back to the current one after refreshing
 
         List<string> lst = new List<string>();
-        foreach (var selItem in dgv.SelectedRows) lst.Add((selItem as DataGridViewRow).Cells[idxCol].Value.ToString()); // List of the selected rows to make sure we still got the selected entries after refreshing the list
+        foreach (DataGridViewRow selItem in dgv.SelectedRows) lst.Add(selItem.Cells[idxCol].Value.ToString()); // List of the selected rows to make sure we still got the selected entries after refreshing the list
         return lst;
     }
     //
