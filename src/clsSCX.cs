@@ -415,7 +415,6 @@ public class clsSCX
             // An empty file returns a message instead of throwing.
             if (fileLength == 0)
             {
-                fs.Close();
                 return GST.Repl(nLength0, fnSCX);
             }
             // Characters are decoded with Encoding.Default. The fixed offsets below hold only if
@@ -568,10 +567,11 @@ public class clsSCX
         {
             // Any read error, including a truncated last record, reports how far curPosInSCX got.
             // On this path and the duplicate path, DataVerifyErrors stays empty.
-            fs?.Close();
             res = GST.Repl(nReadErr, curPosInSCX.ToString(), GST.msgEx(e));
             return res;
         }
+        // The stream is closed on every path, the early returns included.
+        finally { fs?.Close(); }
 
         // Set only after the whole file was read.
         if (verificationErrors.Count > 0)
