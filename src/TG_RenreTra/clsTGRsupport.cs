@@ -113,7 +113,7 @@ namespace TG_RenreTra
 			string				tgPrj	= ini.ReadStr("Options", "TGDataPath", null, 255, true);
 			string				s3		= tgPrj.ToUpper();
 			string				tgDataPath	= iniTGuard.ReadStr("TgFiles", "TgPath", null, 255, true);
-			string				s4		= iniTGuard.ReadStr("TgFiles", "TgPath", null, 255, true).ToUpper();
+			string				s4		= tgDataPath.ToUpper();
 
 			if(!s3.Equals(s4))
 			{
